@@ -577,12 +577,14 @@ public class MainController : MonoBehaviour {
 		{
 			// Search number of last file
 			string[] files = System.IO.Directory.GetFiles(destDirectory);
+			// GetFiles does not sort; sorted, the last name holds the highest number.
+			System.Array.Sort(files);
 			
 			if (files.Length > 0)
 			{
 				try
 				{
-					// Takes the last entry GetFiles returns and assumes it is named
+					// Takes the last name in sorted order and assumes it is named
 					// Picture<number>.png; any other name throws and keeps the default number.
 					string lastFile = files[files.Length - 1];
 					// Only a forward slash is searched, matching Android paths.
