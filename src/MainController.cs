@@ -107,9 +107,9 @@ public class MainController : MonoBehaviour {
 		}
 		catch (System.Exception e)
 		{
-			// If the Java call throws, destDirectory stays null and later paths are built from it
-			// as is.
+			// If the Java call throws, pictures go to the app's private data path too.
 			System.IO.File.AppendAllText(Application.persistentDataPath + "/error.txt", e.Message);
+			destDirectory = Application.persistentDataPath;
 		}
 		
 		
@@ -575,8 +575,8 @@ public class MainController : MonoBehaviour {
 	{
 		if(System.IO.Directory.Exists(destDirectory))
 		{
-			// Search number of last file
-			string[] files = System.IO.Directory.GetFiles(destDirectory);
+			// Search number of last file, among the pictures alone
+			string[] files = System.IO.Directory.GetFiles(destDirectory, screenShotName + "*" + screenShotExt);
 			// GetFiles does not sort; sorted, the last name holds the highest number.
 			System.Array.Sort(files);
 			
@@ -624,6 +624,8 @@ public class MainController : MonoBehaviour {
 		// put buffer into texture
 		if(texture != null)
 		{
+			// The last shot's pixels are engine memory, freed only when it is destroyed.
+			Destroy(texture);
 			texture = null;
 		}
 		
@@ -693,7 +695,7 @@ public class MainController : MonoBehaviour {
 			AndroidJavaClass jcUri = new AndroidJavaClass("android.net.Uri");
 			AndroidJavaObject joIntent = new AndroidJavaObject("android.content.Intent", "android.intent.action.SEND");
 			joIntent.Call<AndroidJavaObject>("setType", "image/png");
-			joIntent.Call<AndroidJavaObject>("putExtra", "android.intent.extra.STREAM", jcUri.CallStatic<AndroidJavaObject>("parse", "file:///" + destDirectory + "/" + shareFileName));
+			joIntent.Call<AndroidJavaObject>("putExtra", "android.intent.extra.STREAM", jcUri.CallStatic<AndroidJavaObject>("parse", "file://" + destDirectory + "/" + shareFileName));
 			
 			// createChooser lets the user pick the receiving app each time.
 			joActivity.Call("startActivity", joIntent.CallStatic<AndroidJavaObject>("createChooser", joIntent, "Share how?"));

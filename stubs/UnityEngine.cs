@@ -16,6 +16,13 @@ namespace UnityEngine
 	public class Object
 	{
 		public string name = string.Empty;
+
+		/// <summary>
+		/// Frees the object's engine memory; the stand-in holds none beyond the managed object.
+		/// </summary>
+		public static void Destroy(Object obj)
+		{
+		}
 	}
 
 	/// <summary>

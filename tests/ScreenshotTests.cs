@@ -54,13 +54,14 @@ public class ScreenshotTests : PlayerTest
 		{
 			File.WriteAllText(folder + "/Pictures/MelritecAR/Picture10000" + i + ".png", string.Empty);
 		}
+		File.WriteAllText(folder + "/Pictures/MelritecAR/thumbs.db", string.Empty);
 		StartAr(folder);
 		Shoot();
 		Assert.True(File.Exists(Pictures + "Picture100004.png"));
 		
 		folder = NewFolder();
 		Directory.CreateDirectory(folder + "/Pictures/MelritecAR");
-		File.WriteAllText(folder + "/Pictures/MelritecAR/notes.txt", string.Empty);
+		File.WriteAllText(folder + "/Pictures/MelritecAR/Picture copy.png", string.Empty);
 		StartAr(folder);
 		Shoot();
 		Assert.True(File.Exists(Pictures + "Picture100000.png"));
@@ -73,7 +74,7 @@ public class ScreenshotTests : PlayerTest
 		StartAr();
 		Shoot();
 		Tap("Share");
-		Assert.Contains("startActivity Intent { act=android.intent.action.CHOOSER android.intent.extra.INTENT=Intent { act=android.intent.action.SEND typ=image/png android.intent.extra.STREAM=file:///" + Pictures + "Picture100000.png } android.intent.extra.TITLE=Share how? }", Player.Printed);
+		Assert.Contains("startActivity Intent { act=android.intent.action.CHOOSER android.intent.extra.INTENT=Intent { act=android.intent.action.SEND typ=image/png android.intent.extra.STREAM=file://" + Pictures + "Picture100000.png } android.intent.extra.TITLE=Share how? }", Player.Printed);
 	}
 	
 	[Fact]
