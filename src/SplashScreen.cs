@@ -61,6 +61,8 @@ public class SplashScreen : MonoBehaviour
 	void OnGUI () 
 	{
 		GUI.skin = mySkin;
+		mySkin.GetStyle("Start").fontSize = fontSize;
+		mySkin.GetStyle("Loading").fontSize = fontSize;
 		
 		// Background
 		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), splashBackground);

@@ -223,10 +223,28 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// The GUI's styles; the stand-in draws none.
+	/// The GUI's styles by name; the stand-in draws none.
 	/// </summary>
 	public class GUISkin : Object
 	{
+		private readonly Dictionary<string, GUIStyle> styles = new Dictionary<string, GUIStyle>();
+
+		public GUIStyle GetStyle(string styleName)
+		{
+			if (!styles.TryGetValue(styleName, out GUIStyle style))
+			{
+				style = styles[styleName] = new GUIStyle();
+			}
+			return style;
+		}
+	}
+
+	/// <summary>
+	/// How a GUI element's text is drawn.
+	/// </summary>
+	public class GUIStyle
+	{
+		public int fontSize;
 	}
 
 	/// <summary>
