@@ -47,6 +47,9 @@ public class SplashScreen : MonoBehaviour
 			start = "<b>START</b>";
 			loading = "<b><i>LOADING... wait a few seconds</i></b>";
 		}
+		
+		mySkin.GetStyle("Start").fontSize = fontSize;
+		mySkin.GetStyle("Loading").fontSize = fontSize;
 	}
 
 	void Update () 
@@ -61,8 +64,6 @@ public class SplashScreen : MonoBehaviour
 	void OnGUI () 
 	{
 		GUI.skin = mySkin;
-		mySkin.GetStyle("Start").fontSize = fontSize;
-		mySkin.GetStyle("Loading").fontSize = fontSize;
 		
 		// Background
 		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), splashBackground);
