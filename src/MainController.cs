@@ -90,15 +90,15 @@ public class MainController : MonoBehaviour {
 		
 		try
 		{
-			AndroidJavaClass jc = new AndroidJavaClass("android.os.Environment");
-			AndroidJavaObject jo = jc.CallStatic<AndroidJavaObject>("getExternalStorageDirectory");
-			string str = jo.Call<string>("getAbsolutePath");
+			AndroidJavaClass jcEnvironment = new AndroidJavaClass("android.os.Environment");
+			AndroidJavaObject joStorageDirectory = jcEnvironment.CallStatic<AndroidJavaObject>("getExternalStorageDirectory");
+			string storagePath = joStorageDirectory.Call<string>("getAbsolutePath");
 			
 			// Falls back to the app's private data path when external storage reports an empty
 			// path.
-			if(str != string.Empty)
+			if(storagePath != string.Empty)
 			{
-				destDirectory = str + destDirectoryName;
+				destDirectory = storagePath + destDirectoryName;
 			}
 			else
 			{
@@ -588,11 +588,11 @@ public class MainController : MonoBehaviour {
 					// Picture<number>.png; any other name throws and keeps the default number.
 					string lastFile = files[files.Length - 1];
 					// Only a forward slash is searched, matching Android paths.
-					int s = lastFile.LastIndexOf("/") + 1;
+					int nameStart = lastFile.LastIndexOf("/") + 1;
 					
 					// For ".../Picture100004.png" the substring is "100004", and the next shot
 					// becomes 100005.
-					string lastIndex = lastFile.Substring(s + screenShotName.Length, lastFile.Length - s - (screenShotName.Length + screenShotExt.Length));
+					string lastIndex = lastFile.Substring(nameStart + screenShotName.Length, lastFile.Length - nameStart - (screenShotName.Length + screenShotExt.Length));
 					
 					int lastInt = int.Parse(lastIndex);
 					lastInt++;
