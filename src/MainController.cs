@@ -557,12 +557,9 @@ public class MainController : MonoBehaviour {
 	
 	private void TakeScreenshot () 
 	{
-		// Save last filemane and get next
-		string fileName = lastFileName;
-		
-		// The coroutine runs after this returns, so it must take the name as an argument, not read
-		// lastFileName.
-		StartCoroutine(ScreenshotEncode(fileName));
+		// Encode under the last file name, then get the next; the coroutine runs after this
+		// returns, so it must take the name as an argument, not read lastFileName.
+		StartCoroutine(ScreenshotEncode(lastFileName));
 		
 		// Picture100000.png is followed by Picture100001.png.
 		int index = int.Parse(screenShotNumber);
