@@ -285,7 +285,6 @@ public class MainController : MonoBehaviour {
 								
 								buttonPressed = true;
 							}
-							// Montreal gets no animation button.
 							if (lastFound != "montreal") //No existe esa anim en montreal
 							{
 								if(GUI.Button(new Rect(Screen.width - 2 * size, 0, size, size), string.Empty, "Anim"))
